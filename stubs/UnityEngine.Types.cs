@@ -32,7 +32,6 @@ namespace UnityEngine
 			var d = from.magnitude * to.magnitude;
 			return d < 1e-10f ? 0 : (float)(Math.Acos(Math.Clamp(Dot(from, to) / d, -1f, 1f)) * 180 / Math.PI);
 		}
-		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 	}
 
 	public struct Vector4
@@ -246,7 +245,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public bool IsPlaying(string name) => enabled && playing?.name == name && EngineHost.now < playing.endsAt;
+		public bool IsPlaying(string name) => live && playing?.name == name && EngineHost.now < playing.endsAt;
 	}
 
 	public class Camera : Behaviour

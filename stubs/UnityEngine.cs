@@ -18,26 +18,19 @@ namespace UnityEngine
 
 		public static void Destroy(Object o)
 		{
-			if (o is GameObject g)
+			var g = (GameObject)o;
+			var tree = g.Tree().ToList();
+			g.transform.parent = null;
+			foreach (var x in tree)
 			{
-				var tree = g.Tree().ToList();
-				g.transform.parent = null;
-				foreach (var x in tree)
+				x.destroyed = true;
+				GameObject.scene.Remove(x);
+				foreach (var c in x.components.ToList())
 				{
-					x.destroyed = true;
-					GameObject.scene.Remove(x);
-					foreach (var c in x.components.ToList())
-						c.Refresh();
+					c.destroyed = true;
+					c.Refresh();
 				}
 			}
-			else if (o is Component c)
-			{
-				c.destroyed = true;
-				c.Refresh();
-				c.gameObject.components.Remove(c);
-			}
-			else if (o != null)
-				o.destroyed = true;
 		}
 
 		// Marks the root of the object's hierarchy to outlive Application.LoadLevel.
@@ -127,7 +120,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Animation animation => GetComponent<Animation>();
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -141,7 +134,7 @@ namespace UnityEngine
 		// Awake once the object is first active; OnEnable/OnDisable when that and enabled change.
 		internal void Refresh()
 		{
-			var active = !destroyed && gameObject.activeInHierarchy;
+			var active = gameObject.activeInHierarchy;
 			if (active && !awake)
 			{
 				awake = true;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,30 @@ public abstract class Scene
 		var label = new GameObject("Label").AddComponent<UILabel>();
 		label.text = text;
 		return label;
+	}
+
+	protected static GameObject[] Objects(int count, bool active = true)
+	{
+		var objects = new GameObject[count];
+		for (var i = 0; i < count; i++)
+		{
+			objects[i] = new GameObject("Object" + i);
+			objects[i].SetActive(active);
+		}
+		return objects;
+	}
+
+	protected static bool[] Active(GameObject[] objects) => objects.Select(o => o.activeSelf).ToArray();
+
+	// An inactive main camera with clips of 1 s.
+	protected static Camera MainCamera(params string[] clips)
+	{
+		var cam = Inactive("Camera");
+		cam.tag = "MainCamera";
+		var animation = cam.AddComponent<Animation>();
+		foreach (var clip in clips)
+			animation.AddClip(clip, 1);
+		return cam.AddComponent<Camera>();
 	}
 
 	// What the engine's console shows while the action runs.
