@@ -34,11 +34,7 @@ namespace UnityEngine
 		}
 
 		// Marks the root of the object's hierarchy to outlive Application.LoadLevel.
-		public static void DontDestroyOnLoad(Object o)
-		{
-			var g = o as GameObject ?? (o as Component)?.gameObject;
-			g.transform.root.gameObject.kept = true;
-		}
+		public static void DontDestroyOnLoad(Object o) => ((GameObject)o).transform.root.gameObject.kept = true;
 
 		public static Object FindObjectOfType(Type type) =>
 			GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
