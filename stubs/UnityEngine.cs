@@ -217,7 +217,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time => (float)EngineHost.now;
 	}
 
 	/// <summary>
@@ -225,7 +224,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class EngineHost
 	{
-		public const float fixedStep = 0.02f;
+		private const float fixedStep = 0.02f;
 		internal static double now, fixedNow;
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static (float x, float y)? click;
