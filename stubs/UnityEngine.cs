@@ -234,7 +234,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime = fixedStep)
 		{
 			Application.FinishLoad();
-			foreach (var b in Behaviours().Where(b => !b.started))
+			foreach (var b in Behaviours().Where(b => b.live && !b.started))
 			{
 				b.started = true;
 				Call(b, "Start");
