@@ -31,18 +31,20 @@ public class AiCarReset : MonoBehaviour
 		this.NavigateTowardsWaypoint();
 		// Vector3.Angle gives 0 to 180, measured against the forward of the waypoint last passed.
 		this.angle = (int)Vector3.Angle(this.wayPoint.transform.forward, this.transform.forward);
-		if (angle > MaxAngle)
+		// One wrong-way reset at a time.
+		if (angle > MaxAngle && reset)
 		{
+			reset = false;
 			StartCoroutine(WrongWayReset());
 		}
 	}
 	
 	public virtual void GetWaypoints ()
 	{
-		// The result includes the container itself; children are packed from index 0, and the
-		// array keeps the full returned length.
+		// The result includes the container itself; the children are packed from index 0 into an
+		// array one shorter.
 		var tempPoints = this.waypointContainer.GetComponentsInChildren<Transform>();
-		this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
+		this.waypoints = new Transform[tempPoints.Length - 1];
 		var j = 0;
 		foreach (Transform trans in tempPoints)
 		{
@@ -85,8 +87,6 @@ public class AiCarReset : MonoBehaviour
 		Debug.Log("AI_CarReset");
 		this.transform.position = wayPoint.position;
 		this.transform.rotation = wayPoint.rotation;
-		// Restarts the stuck-check loop after moving the car.
-		CheckReset();
 	}
 	public virtual IEnumerator AutoReset (Vector3 mypos)
 	{
@@ -103,11 +103,8 @@ public class AiCarReset : MonoBehaviour
 		{
 			ResetCar();
 		}
-		else
-		{
-			// Moving cars re-arm the check, repeating every 3 s.
-			CheckReset();
-		}
+		// The check repeats every 3 s, after a reset too.
+		CheckReset();
 	}
 	public virtual void CheckReset ()
 	{
@@ -122,5 +119,11 @@ public class AiCarReset : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		ResetCar();
+		reset = true;
+	}
+	// A deactivated car loses its coroutines; the wrong-way reset is armed again.
+	public virtual void OnEnable ()
+	{
+		reset = true;
 	}
 }

@@ -45,8 +45,9 @@ public class CarResetAndWrongWay : MonoBehaviour
 	public virtual void GetWaypoints ()
 	{
 		var tempPoints = this.waypointContainer.GetComponentsInChildren<Transform>();
-		// The array has the container's length; children are packed from index 0.
-		this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
+		// The result includes the container itself; the children are packed from index 0 into an
+		// array one shorter.
+		this.waypoints = new Transform[tempPoints.Length - 1];
 		var j = 0;
 		foreach (Transform trans in tempPoints)
 		{

@@ -41,8 +41,13 @@ public class GetCarDetails : MonoBehaviour
 			// Opponent data is read from the parallel name and power arrays by the shared enemy
 			// index.
 			SelectedIndex = CarActivator.EnemyIndex;
-			// Each enable raises this instance's rank by one before showing it.
-			CurrentRank++;
+			// Each enable raises this instance's rank by one, up to the last badge, and shows it
+			// in place of the previous one.
+			Ranks[CurrentRank].SetActive(false);
+			if (CurrentRank < Ranks.Length - 1)
+			{
+				CurrentRank++;
+			}
 			Ranks[CurrentRank].SetActive(true);
 			CarName.text = CarNames[SelectedIndex];
 			PlayerName.text = EnemyName[SelectedIndex];

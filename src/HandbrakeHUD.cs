@@ -10,13 +10,13 @@ public class HandbrakeHUD : MonoBehaviour
 	{
 	}
 	/// <summary>
-	/// Press plays the clip forward from its end at normal speed.
+	/// Press plays the clip forward from its start at normal speed.
 	/// </summary>
 	public void OnPress(bool isPressed)
 	{
 		if (isPressed)
 		{
-			animation["HandbrakeHUD"].normalizedTime = 1;
+			animation["HandbrakeHUD"].normalizedTime = 0;
 			animation["HandbrakeHUD"].speed = 1;
 			animation.Play("HandbrakeHUD");
 		}

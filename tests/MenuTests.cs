@@ -161,7 +161,8 @@ public class MenuTests : Scene
 		hud.SetActive(true);
 		hud.SendMessage("OnPress", true);
 		Assert.Equal(1f, hud.animation["HandbrakeHUD"].speed);
-		Assert.Equal(1f, hud.animation["HandbrakeHUD"].normalizedTime);
+		Assert.Equal(0f, hud.animation["HandbrakeHUD"].normalizedTime);
+		Assert.True(hud.animation.IsPlaying("HandbrakeHUD"));
 		hud.SendMessage("OnPress", false);
 		Assert.Equal(-2f, hud.animation["HandbrakeHUD"].speed);
 		Assert.True(hud.animation.IsPlaying("HandbrakeHUD"));

@@ -39,7 +39,14 @@ public class RaceTests : Scene
 		Assert.True(enemy.Ranks[1].activeSelf);
 		enemy.gameObject.SetActive(false);
 		enemy.gameObject.SetActive(true);
-		Assert.True(enemy.Ranks[2].activeSelf);
+		Assert.Equal(new[] { false, false, true, false }, Active(enemy.Ranks));
+		// At the last badge the rank stays there.
+		for (var i = 0; i < 2; i++)
+		{
+			enemy.gameObject.SetActive(false);
+			enemy.gameObject.SetActive(true);
+		}
+		Assert.Equal(new[] { false, false, false, true }, Active(enemy.Ranks));
 	}
 
 	[Fact]
@@ -135,13 +142,17 @@ public class RaceTests : Scene
 		EngineHost.Run(0.2f);
 		Assert.Equal(Vector3.zero, car.transform.position);
 
+		EngineHost.Clear();
 		car = AiCar(new Vector3(3, 0, 5));
 		car.transform.rotation = Quaternion.Euler(0, 180, 0);
 		EngineHost.Run(1.9f);
 		Assert.Equal(3f, car.transform.position.x);
-		EngineHost.Run(0.2f);
+		var log = Logged(() => EngineHost.Run(0.2f));
 		Assert.Equal(Vector3.zero, car.transform.position);
 		Assert.Equal(Quaternion.identity, car.transform.rotation);
+		// Put back once, then only by the stuck check, first at 13 s.
+		log += Logged(() => EngineHost.Run(11));
+		Assert.Equal(2, Regex.Matches(log, "AI_CarReset").Count);
 	}
 
 	[Fact]
