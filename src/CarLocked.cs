@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 [System.Serializable]
 public class CarLocked : MonoBehaviour
 {
@@ -78,9 +76,9 @@ public class CarLocked : MonoBehaviour
 				}
 			}
 		}
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "_Color")))
+		if (PlayerPrefs.HasKey(CarName + "_Color"))
 		{
-			ColorIndex = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "_Color"));
+			ColorIndex = PlayerPrefs.GetInt(CarName + "_Color");
 			// A saved colour index must be below Colors.Length, or this throws.
 			Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 		}
@@ -89,41 +87,41 @@ public class CarLocked : MonoBehaviour
 		int kit = 0;
 		while ((kit < ((System.Array)BodyKits).Length))
 		{
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), kit.ToString())))
+			if (!PlayerPrefs.HasKey(CarName + "Kit" + kit.ToString()))
 			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), kit.ToString()), "Locked");
+				PlayerPrefs.SetString(CarName + "Kit" + kit.ToString(), "Locked");
 			}
 			kit = (kit + 1);
 		}
 		int rim = 0;
 		while ((rim < ((System.Array)Rims).Length))
 		{
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), rim.ToString())))
+			if (!PlayerPrefs.HasKey(CarName + "Rim" + rim.ToString()))
 			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), rim.ToString()), "Locked");
+				PlayerPrefs.SetString(CarName + "Rim" + rim.ToString(), "Locked");
 			}
 			rim = (rim + 1);
 		}
 		// Slot 0 of rims and tires is written each start as owned, so the stock parts never need
 		// buying. The value is spelled UnLocked, which still passes since only "Locked" is
 		// checked.
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(CarName, "Rim0"), "UnLocked");
+		PlayerPrefs.SetString(CarName + "Rim0", "UnLocked");
 		int tire = 0;
 		while ((tire < ((System.Array)Tires).Length))
 		{
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), tire.ToString())))
+			if (!PlayerPrefs.HasKey(CarName + "Tire" + tire.ToString()))
 			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), tire.ToString()), "Locked");
+				PlayerPrefs.SetString(CarName + "Tire" + tire.ToString(), "Locked");
 			}
 			tire = (tire + 1);
 		}
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(CarName, "Tire0"), "UnLocked");
+		PlayerPrefs.SetString(CarName + "Tire0", "UnLocked");
 		int spoiler = 0;
 		while ((spoiler < ((System.Array)Spoilers).Length))
 		{
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), spoiler.ToString())))
+			if (!PlayerPrefs.HasKey(CarName + "Spoiler" + spoiler.ToString()))
 			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), spoiler.ToString()), "Locked");
+				PlayerPrefs.SetString(CarName + "Spoiler" + spoiler.ToString(), "Locked");
 			}
 			spoiler = (spoiler + 1);
 		}
@@ -152,9 +150,9 @@ public class CarLocked : MonoBehaviour
 			// CarActivator.
 			PlayerPrefs.SetInt("SelectedIndex", myCarIndex);
 			CarActivator.PlayerIndex = myCarIndex;
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "_Color")))
+			if (PlayerPrefs.HasKey(CarName + "_Color"))
 			{
-				ColorIndex = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "_Color"));
+				ColorIndex = PlayerPrefs.GetInt(CarName + "_Color");
 				Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 			}
 			SelectToggle.value = true;
@@ -177,7 +175,7 @@ public class CarLocked : MonoBehaviour
 		// Colors entry.
 		randomColor = UnityEngine.Random.Range(0, ((System.Array)Colors).Length);
 		Body.SetColor("_DiffuseColor", Colors[randomColor]);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "_Color"), randomColor);
+		PlayerPrefs.SetInt(CarName + "_Color", randomColor);
 	}
 
 	/// <summary>
@@ -187,9 +185,9 @@ public class CarLocked : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("SelectedIndex", myCarIndex);
 		CarActivator.PlayerIndex = myCarIndex;
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "_Color")))
+		if (PlayerPrefs.HasKey(CarName + "_Color"))
 		{
-			ColorIndex = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "_Color"));
+			ColorIndex = PlayerPrefs.GetInt(CarName + "_Color");
 			Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 		}
 		SelectToggle.value = true;
@@ -211,25 +209,25 @@ public class CarLocked : MonoBehaviour
 			PlayerPrefs.SetInt("SelectedIndex", myCarIndex);
 			CarActivator.PlayerIndex = myCarIndex;
 			SelectToggle.value = true;
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "_Color")))
+			if (PlayerPrefs.HasKey(CarName + "_Color"))
 			{
-				ColorIndex = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "_Color"));
+				ColorIndex = PlayerPrefs.GetInt(CarName + "_Color");
 				Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 			}
 			int kit = 0;
 			while ((kit < ((System.Array)BodyKits).Length))
 			{
-				if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), kit.ToString())))
+				if (!PlayerPrefs.HasKey(CarName + "Kit" + kit.ToString()))
 				{
-					PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), kit.ToString()), "Locked");
+					PlayerPrefs.SetString(CarName + "Kit" + kit.ToString(), "Locked");
 				}
 				kit = (kit + 1);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedKit")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedKit"))
 			{
 				int selectedKit;
 				selectedKit = default(int);
-				selectedKit = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedKit"));
+				selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
 				// All kits are hidden first so exactly the stored kit shows; a stored index beyond
 				// BodyKits throws.
 				int hideKit = 0;
@@ -252,17 +250,17 @@ public class CarLocked : MonoBehaviour
 			int rim = 0;
 			while ((rim < ((System.Array)Rims).Length))
 			{
-				if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), rim.ToString())))
+				if (!PlayerPrefs.HasKey(CarName + "Rim" + rim.ToString()))
 				{
-					PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), rim.ToString()), "Locked");
+					PlayerPrefs.SetString(CarName + "Rim" + rim.ToString(), "Locked");
 				}
 				rim = (rim + 1);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedRim")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedRim"))
 			{
 				int selectedRim;
 				selectedRim = default(int);
-				selectedRim = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedRim"));
+				selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
 				int hideRim = 0;
 				while ((hideRim < ((System.Array)Rims).Length))
 				{
@@ -280,17 +278,17 @@ public class CarLocked : MonoBehaviour
 			int tire = 0;
 			while ((tire < ((System.Array)Tires).Length))
 			{
-				if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), tire.ToString())))
+				if (!PlayerPrefs.HasKey(CarName + "Tire" + tire.ToString()))
 				{
-					PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), tire.ToString()), "Locked");
+					PlayerPrefs.SetString(CarName + "Tire" + tire.ToString(), "Locked");
 				}
 				tire = (tire + 1);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedTire")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedTire"))
 			{
 				int selectedTire;
 				selectedTire = default(int);
-				selectedTire = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedTire"));
+				selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
 				int hideTire = 0;
 				while ((hideTire < ((System.Array)Tires).Length))
 				{
@@ -307,17 +305,17 @@ public class CarLocked : MonoBehaviour
 			int spoiler = 0;
 			while ((spoiler < ((System.Array)Spoilers).Length))
 			{
-				if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), spoiler.ToString())))
+				if (!PlayerPrefs.HasKey(CarName + "Spoiler" + spoiler.ToString()))
 				{
-					PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), spoiler.ToString()), "Locked");
+					PlayerPrefs.SetString(CarName + "Spoiler" + spoiler.ToString(), "Locked");
 				}
 				spoiler = (spoiler + 1);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedSpoiler")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedSpoiler"))
 			{
 				int selectedSpoiler;
 				selectedSpoiler = default(int);
-				selectedSpoiler = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedSpoiler"));
+				selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 				int hideSpoiler = 0;
 				while ((hideSpoiler < ((System.Array)Spoilers).Length))
 				{
@@ -359,22 +357,22 @@ public class CarLocked : MonoBehaviour
 		}
 		// The preview shows even for a locked kit; EvaluateMods later restores the saved choice.
 		BodyKits[ind].SetActive(true);
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), ind.ToString())))
+		if (PlayerPrefs.HasKey(CarName + "Kit" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), ind.ToString())) == "Locked"))
+			if ((PlayerPrefs.GetString(CarName + "Kit" + ind.ToString()) == "Locked"))
 			{
 				KitBuyMenu[ind].SetActive(true);
 			}
 			else
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedKit"), kitindex);
+				PlayerPrefs.SetInt(CarName + "SelectedKit", kitindex);
 			}
 		}
 		else
 		{
 			// An unknown key is written as Locked but no buy menu opens, so the first click on it
 			// shows the kit without offering a purchase.
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), ind.ToString()), "Locked");
+			PlayerPrefs.SetString(CarName + "Kit" + ind.ToString(), "Locked");
 		}
 	}
 
@@ -387,7 +385,7 @@ public class CarLocked : MonoBehaviour
 		TotalCredits = PlayerPrefs.GetInt("Credits");
 		if ((TotalCredits >= kitPrice))
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Kit"), kitIndex.ToString()), "UnLocked");
+			PlayerPrefs.SetString(CarName + "Kit" + kitIndex.ToString(), "UnLocked");
 			int remaining = (TotalCredits - kitPrice);
 			PlayerPrefs.SetInt("Credits", remaining);
 			audio.PlayOneShot(BuySound);
@@ -397,7 +395,7 @@ public class CarLocked : MonoBehaviour
 			KitBuyMenu[kitIndex].animation["BuyMenu"].normalizedTime = 1f;
 			KitBuyMenu[kitIndex].animation["BuyMenu"].speed = -1f;
 			KitBuyMenu[kitIndex].animation.Play("BuyMenu");
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedKit"), kitIndex);
+			PlayerPrefs.SetInt(CarName + "SelectedKit", kitIndex);
 		}
 	}
 
@@ -420,20 +418,20 @@ public class CarLocked : MonoBehaviour
 			menu = (menu + 1);
 		}
 		Rims[ind].SetActive(true);
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), ind.ToString())))
+		if (PlayerPrefs.HasKey(CarName + "Rim" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), ind.ToString())) == "Locked"))
+			if ((PlayerPrefs.GetString(CarName + "Rim" + ind.ToString()) == "Locked"))
 			{
 				RimsBuyMenu[ind].SetActive(true);
 			}
 			else
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedRim"), rimindex);
+				PlayerPrefs.SetInt(CarName + "SelectedRim", rimindex);
 			}
 		}
 		else
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), ind.ToString()), "Locked");
+			PlayerPrefs.SetString(CarName + "Rim" + ind.ToString(), "Locked");
 		}
 	}
 
@@ -445,8 +443,8 @@ public class CarLocked : MonoBehaviour
 		TotalCredits = PlayerPrefs.GetInt("Credits");
 		if ((TotalCredits >= rimPrice))
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Rim"), rimIndex.ToString()), "UnLocked");
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedRim"), rimIndex);
+			PlayerPrefs.SetString(CarName + "Rim" + rimIndex.ToString(), "UnLocked");
+			PlayerPrefs.SetInt(CarName + "SelectedRim", rimIndex);
 			int remaining = (TotalCredits - rimPrice);
 			PlayerPrefs.SetInt("Credits", remaining);
 			audio.PlayOneShot(BuySound);
@@ -477,20 +475,20 @@ public class CarLocked : MonoBehaviour
 			menu = (menu + 1);
 		}
 		Tires[ind].SetActive(true);
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), ind.ToString())))
+		if (PlayerPrefs.HasKey(CarName + "Tire" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), ind.ToString())) == "Locked"))
+			if ((PlayerPrefs.GetString(CarName + "Tire" + ind.ToString()) == "Locked"))
 			{
 				TiresBuyMenu[ind].SetActive(true);
 			}
 			else
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedTire"), tireindex);
+				PlayerPrefs.SetInt(CarName + "SelectedTire", tireindex);
 			}
 		}
 		else
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), ind.ToString()), "Locked");
+			PlayerPrefs.SetString(CarName + "Tire" + ind.ToString(), "Locked");
 		}
 	}
 
@@ -502,7 +500,7 @@ public class CarLocked : MonoBehaviour
 		TotalCredits = PlayerPrefs.GetInt("Credits");
 		if ((TotalCredits >= tirePrice))
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Tire"), tireIndex.ToString()), "UnLocked");
+			PlayerPrefs.SetString(CarName + "Tire" + tireIndex.ToString(), "UnLocked");
 			int remaining = (TotalCredits - tirePrice);
 			PlayerPrefs.SetInt("Credits", remaining);
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
@@ -510,7 +508,7 @@ public class CarLocked : MonoBehaviour
 			TiresBuyMenu[tireIndex].animation["BuyMenu"].normalizedTime = 1f;
 			TiresBuyMenu[tireIndex].animation["BuyMenu"].speed = -1f;
 			TiresBuyMenu[tireIndex].animation.Play("BuyMenu");
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedTire"), tireIndex);
+			PlayerPrefs.SetInt(CarName + "SelectedTire", tireIndex);
 			audio.PlayOneShot(BuySound);
 		}
 	}
@@ -534,20 +532,20 @@ public class CarLocked : MonoBehaviour
 			menu = (menu + 1);
 		}
 		Spoilers[ind].SetActive(true);
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), ind.ToString())))
+		if (PlayerPrefs.HasKey(CarName + "Spoiler" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), ind.ToString())) == "Locked"))
+			if ((PlayerPrefs.GetString(CarName + "Spoiler" + ind.ToString()) == "Locked"))
 			{
 				SpoilersBuyMenu[ind].SetActive(true);
 			}
 			else
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedSpoiler"), spoilerindex);
+				PlayerPrefs.SetInt(CarName + "SelectedSpoiler", spoilerindex);
 			}
 		}
 		else
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), ind.ToString()), "Locked");
+			PlayerPrefs.SetString(CarName + "Spoiler" + ind.ToString(), "Locked");
 		}
 	}
 
@@ -559,7 +557,7 @@ public class CarLocked : MonoBehaviour
 		TotalCredits = PlayerPrefs.GetInt("Credits");
 		if ((TotalCredits >= spoilerPrice))
 		{
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CarName, "Spoiler"), spoilerIndex.ToString()), "UnLocked");
+			PlayerPrefs.SetString(CarName + "Spoiler" + spoilerIndex.ToString(), "UnLocked");
 			int remaining = (TotalCredits - spoilerPrice);
 			PlayerPrefs.SetInt("Credits", remaining);
 			audio.PlayOneShot(BuySound);
@@ -568,7 +566,7 @@ public class CarLocked : MonoBehaviour
 			SpoilersBuyMenu[spoilerIndex].animation["BuyMenu"].normalizedTime = 1f;
 			SpoilersBuyMenu[spoilerIndex].animation["BuyMenu"].speed = -1f;
 			SpoilersBuyMenu[spoilerIndex].animation.Play("BuyMenu");
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CarName, "SelectedSpoiler"), spoilerIndex);
+			PlayerPrefs.SetInt(CarName + "SelectedSpoiler", spoilerIndex);
 		}
 	}
 
@@ -578,11 +576,11 @@ public class CarLocked : MonoBehaviour
 	/// </summary>
 	public virtual void EvaluateMods()
 	{
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedKit")))
+		if (PlayerPrefs.HasKey(CarName + "SelectedKit"))
 		{
 			int selectedKit;
 			selectedKit = default(int);
-			selectedKit = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedKit"));
+			selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
 			int kit = 0;
 			while ((kit < ((System.Array)BodyKits).Length))
 			{
@@ -607,11 +605,11 @@ public class CarLocked : MonoBehaviour
 			KitBuyMenu[kitMenu].SetActive(false);
 			kitMenu = (kitMenu + 1);
 		}
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedRim")))
+		if (PlayerPrefs.HasKey(CarName + "SelectedRim"))
 		{
 			int selectedRim;
 			selectedRim = default(int);
-			selectedRim = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedRim"));
+			selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
 			int rim = 0;
 			while ((rim < ((System.Array)Rims).Length))
 			{
@@ -637,11 +635,11 @@ public class CarLocked : MonoBehaviour
 			RimsBuyMenu[rimMenu].SetActive(false);
 			rimMenu = (rimMenu + 1);
 		}
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedTire")))
+		if (PlayerPrefs.HasKey(CarName + "SelectedTire"))
 		{
 			int selectedTire;
 			selectedTire = default(int);
-			selectedTire = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedTire"));
+			selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
 			int tire = 0;
 			while ((tire < ((System.Array)Tires).Length))
 			{
@@ -666,11 +664,11 @@ public class CarLocked : MonoBehaviour
 			TiresBuyMenu[tireMenu].SetActive(false);
 			tireMenu = (tireMenu + 1);
 		}
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedSpoiler")))
+		if (PlayerPrefs.HasKey(CarName + "SelectedSpoiler"))
 		{
 			int selectedSpoiler;
 			selectedSpoiler = default(int);
-			selectedSpoiler = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedSpoiler"));
+			selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 			int spoiler = 0;
 			while ((spoiler < ((System.Array)Spoilers).Length))
 			{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class GetCarDetails : MonoBehaviour
@@ -34,7 +33,7 @@ public class GetCarDetails : MonoBehaviour
 			CarName.text = CarNames[SelectedIndex];
 			Ranks[CurrentRank].SetActive(true);
 			// Power is stored per car under its name plus "_Speed_New", e.g. "X_Speed_New".
-			CarPower.text = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(CarName.text, "_Speed_New")).ToString();
+			CarPower.text = PlayerPrefs.GetFloat(CarName.text + "_Speed_New").ToString();
 		}
 		else
 		{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class GetColor : MonoBehaviour
@@ -32,9 +31,9 @@ public class GetColor : MonoBehaviour
 		if (!(isAI))
 		{
 			// Every key is the car name plus a suffix, so each car keeps its own saved parts.
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "_Color")))
+			if (PlayerPrefs.HasKey(CarName + "_Color"))
 			{
-				ColorIndex = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "_Color"));
+				ColorIndex = PlayerPrefs.GetInt(CarName + "_Color");
 				Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 			}
 			else
@@ -42,14 +41,14 @@ public class GetColor : MonoBehaviour
 				Debug.Log("No Color Selected");
 			}
 			// Without a saved kit, kits keep their scene state.
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedKit")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedKit"))
 			{
-				SelectedKit = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedKit"));
+				SelectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
 				BodyKits[SelectedKit].SetActive(true);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedRim")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedRim"))
 			{
-				SelectedRim = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedRim"));
+				SelectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
 				// The four wheel arrays share one index, so each must be at least as long as
 				// FL_Rims.
 				for (int i = 0; i < FL_Rims.Length; i++)
@@ -73,9 +72,9 @@ public class GetColor : MonoBehaviour
 				BL_Rims[0].SetActive(true);
 				BR_Rims[0].SetActive(true);
 			}
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedTire")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedTire"))
 			{
-				SelectedTire = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedTire"));
+				SelectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
 				for (int j = 0; j < FL_Tires.Length; j++)
 				{
 					FL_Tires[j].SetActive(false);
@@ -96,9 +95,9 @@ public class GetColor : MonoBehaviour
 				BR_Tires[0].SetActive(true);
 			}
 			// With no saved spoiler, spoilers stay as set in the scene.
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(CarName, "SelectedSpoiler")))
+			if (PlayerPrefs.HasKey(CarName + "SelectedSpoiler"))
 			{
-				SelectedSpoiler = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CarName, "SelectedSpoiler"));
+				SelectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 				for (int k = 0; k < Spoilers.Length; k++)
 				{
 					Spoilers[k].SetActive(false);
