@@ -30,7 +30,7 @@ public class CamAnim : MonoBehaviour
 		}
 		else
 		{
-			Camera.main.animation[Anim].normalizedTime = (float)0;
+			Camera.main.animation[Anim].normalizedTime = 0f;
 			Camera.main.animation[Anim].speed = 1f;
 			Camera.main.animation.Play(Anim);
 		}

@@ -85,7 +85,7 @@ public class CarLocked : MonoBehaviour
 		// Seeds Locked for every part slot not yet stored so ShowOrSelect finds a key and shows
 		// the buy menu; existing entries are kept.
 		int kit = 0;
-		while ((kit < ((System.Array)BodyKits).Length))
+		while (kit < BodyKits.Length)
 		{
 			if (!PlayerPrefs.HasKey(CarName + "Kit" + kit.ToString()))
 			{
@@ -94,7 +94,7 @@ public class CarLocked : MonoBehaviour
 			kit = (kit + 1);
 		}
 		int rim = 0;
-		while ((rim < ((System.Array)Rims).Length))
+		while (rim < Rims.Length)
 		{
 			if (!PlayerPrefs.HasKey(CarName + "Rim" + rim.ToString()))
 			{
@@ -107,7 +107,7 @@ public class CarLocked : MonoBehaviour
 		// checked.
 		PlayerPrefs.SetString(CarName + "Rim0", "UnLocked");
 		int tire = 0;
-		while ((tire < ((System.Array)Tires).Length))
+		while (tire < Tires.Length)
 		{
 			if (!PlayerPrefs.HasKey(CarName + "Tire" + tire.ToString()))
 			{
@@ -117,7 +117,7 @@ public class CarLocked : MonoBehaviour
 		}
 		PlayerPrefs.SetString(CarName + "Tire0", "UnLocked");
 		int spoiler = 0;
-		while ((spoiler < ((System.Array)Spoilers).Length))
+		while (spoiler < Spoilers.Length)
 		{
 			if (!PlayerPrefs.HasKey(CarName + "Spoiler" + spoiler.ToString()))
 			{
@@ -169,11 +169,9 @@ public class CarLocked : MonoBehaviour
 	/// </summary>
 	public virtual void ChangeColor()
 	{
-		int randomColor;
-		randomColor = default(int);
 		// The int form of Random.Range excludes the upper bound, so the index is always a valid
 		// Colors entry.
-		randomColor = UnityEngine.Random.Range(0, ((System.Array)Colors).Length);
+		int randomColor = UnityEngine.Random.Range(0, Colors.Length);
 		Body.SetColor("_DiffuseColor", Colors[randomColor]);
 		PlayerPrefs.SetInt(CarName + "_Color", randomColor);
 	}
@@ -215,7 +213,7 @@ public class CarLocked : MonoBehaviour
 				Body.SetColor("_DiffuseColor", Colors[ColorIndex]);
 			}
 			int kit = 0;
-			while ((kit < ((System.Array)BodyKits).Length))
+			while (kit < BodyKits.Length)
 			{
 				if (!PlayerPrefs.HasKey(CarName + "Kit" + kit.ToString()))
 				{
@@ -225,13 +223,11 @@ public class CarLocked : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey(CarName + "SelectedKit"))
 			{
-				int selectedKit;
-				selectedKit = default(int);
-				selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
+				int selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
 				// All kits are hidden first so exactly the stored kit shows; a stored index beyond
 				// BodyKits throws.
 				int hideKit = 0;
-				while ((hideKit < ((System.Array)BodyKits).Length))
+				while (hideKit < BodyKits.Length)
 				{
 					BodyKits[hideKit].SetActive(false);
 					hideKit = (hideKit + 1);
@@ -241,14 +237,14 @@ public class CarLocked : MonoBehaviour
 			else
 			{
 				int hideKit = 0;
-				while ((hideKit < ((System.Array)BodyKits).Length))
+				while (hideKit < BodyKits.Length)
 				{
 					BodyKits[hideKit].SetActive(false);
 					hideKit = (hideKit + 1);
 				}
 			}
 			int rim = 0;
-			while ((rim < ((System.Array)Rims).Length))
+			while (rim < Rims.Length)
 			{
 				if (!PlayerPrefs.HasKey(CarName + "Rim" + rim.ToString()))
 				{
@@ -258,11 +254,9 @@ public class CarLocked : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey(CarName + "SelectedRim"))
 			{
-				int selectedRim;
-				selectedRim = default(int);
-				selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
+				int selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
 				int hideRim = 0;
-				while ((hideRim < ((System.Array)Rims).Length))
+				while (hideRim < Rims.Length)
 				{
 					Rims[hideRim].SetActive(false);
 					hideRim = (hideRim + 1);
@@ -276,7 +270,7 @@ public class CarLocked : MonoBehaviour
 				Rims[0].SetActive(true);
 			}
 			int tire = 0;
-			while ((tire < ((System.Array)Tires).Length))
+			while (tire < Tires.Length)
 			{
 				if (!PlayerPrefs.HasKey(CarName + "Tire" + tire.ToString()))
 				{
@@ -286,11 +280,9 @@ public class CarLocked : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey(CarName + "SelectedTire"))
 			{
-				int selectedTire;
-				selectedTire = default(int);
-				selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
+				int selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
 				int hideTire = 0;
-				while ((hideTire < ((System.Array)Tires).Length))
+				while (hideTire < Tires.Length)
 				{
 					Tires[hideTire].SetActive(false);
 					hideTire = (hideTire + 1);
@@ -303,7 +295,7 @@ public class CarLocked : MonoBehaviour
 				Tires[0].SetActive(true);
 			}
 			int spoiler = 0;
-			while ((spoiler < ((System.Array)Spoilers).Length))
+			while (spoiler < Spoilers.Length)
 			{
 				if (!PlayerPrefs.HasKey(CarName + "Spoiler" + spoiler.ToString()))
 				{
@@ -313,11 +305,9 @@ public class CarLocked : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey(CarName + "SelectedSpoiler"))
 			{
-				int selectedSpoiler;
-				selectedSpoiler = default(int);
-				selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
+				int selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 				int hideSpoiler = 0;
-				while ((hideSpoiler < ((System.Array)Spoilers).Length))
+				while (hideSpoiler < Spoilers.Length)
 				{
 					Spoilers[hideSpoiler].SetActive(false);
 					hideSpoiler = (hideSpoiler + 1);
@@ -327,7 +317,7 @@ public class CarLocked : MonoBehaviour
 			else
 			{
 				int hideSpoiler = 0;
-				while ((hideSpoiler < ((System.Array)Spoilers).Length))
+				while (hideSpoiler < Spoilers.Length)
 				{
 					Spoilers[hideSpoiler].SetActive(false);
 					hideSpoiler = (hideSpoiler + 1);
@@ -344,13 +334,13 @@ public class CarLocked : MonoBehaviour
 	{
 		kitindex = ind;
 		int kit = 0;
-		while ((kit < ((System.Array)BodyKits).Length))
+		while (kit < BodyKits.Length)
 		{
 			BodyKits[kit].SetActive(false);
 			kit = (kit + 1);
 		}
 		int menu = 0;
-		while ((menu < ((System.Array)KitBuyMenu).Length))
+		while (menu < KitBuyMenu.Length)
 		{
 			KitBuyMenu[menu].SetActive(false);
 			menu = (menu + 1);
@@ -406,13 +396,13 @@ public class CarLocked : MonoBehaviour
 	{
 		rimindex = ind;
 		int rim = 0;
-		while ((rim < ((System.Array)Rims).Length))
+		while (rim < Rims.Length)
 		{
 			Rims[rim].SetActive(false);
 			rim = (rim + 1);
 		}
 		int menu = 0;
-		while ((menu < ((System.Array)RimsBuyMenu).Length))
+		while (menu < RimsBuyMenu.Length)
 		{
 			RimsBuyMenu[menu].SetActive(false);
 			menu = (menu + 1);
@@ -463,13 +453,13 @@ public class CarLocked : MonoBehaviour
 	{
 		tireindex = ind;
 		int tire = 0;
-		while ((tire < ((System.Array)Tires).Length))
+		while (tire < Tires.Length)
 		{
 			Tires[tire].SetActive(false);
 			tire = (tire + 1);
 		}
 		int menu = 0;
-		while ((menu < ((System.Array)TiresBuyMenu).Length))
+		while (menu < TiresBuyMenu.Length)
 		{
 			TiresBuyMenu[menu].SetActive(false);
 			menu = (menu + 1);
@@ -520,13 +510,13 @@ public class CarLocked : MonoBehaviour
 	{
 		spoilerindex = ind;
 		int spoiler = 0;
-		while ((spoiler < ((System.Array)Spoilers).Length))
+		while (spoiler < Spoilers.Length)
 		{
 			Spoilers[spoiler].SetActive(false);
 			spoiler = (spoiler + 1);
 		}
 		int menu = 0;
-		while ((menu < ((System.Array)SpoilersBuyMenu).Length))
+		while (menu < SpoilersBuyMenu.Length)
 		{
 			SpoilersBuyMenu[menu].SetActive(false);
 			menu = (menu + 1);
@@ -578,11 +568,9 @@ public class CarLocked : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey(CarName + "SelectedKit"))
 		{
-			int selectedKit;
-			selectedKit = default(int);
-			selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
+			int selectedKit = PlayerPrefs.GetInt(CarName + "SelectedKit");
 			int kit = 0;
-			while ((kit < ((System.Array)BodyKits).Length))
+			while (kit < BodyKits.Length)
 			{
 				BodyKits[kit].SetActive(false);
 				kit = (kit + 1);
@@ -593,25 +581,23 @@ public class CarLocked : MonoBehaviour
 		else
 		{
 			int kit = 0;
-			while ((kit < ((System.Array)BodyKits).Length))
+			while (kit < BodyKits.Length)
 			{
 				BodyKits[kit].SetActive(false);
 				kit = (kit + 1);
 			}
 		}
 		int kitMenu = 0;
-		while ((kitMenu < ((System.Array)KitBuyMenu).Length))
+		while (kitMenu < KitBuyMenu.Length)
 		{
 			KitBuyMenu[kitMenu].SetActive(false);
 			kitMenu = (kitMenu + 1);
 		}
 		if (PlayerPrefs.HasKey(CarName + "SelectedRim"))
 		{
-			int selectedRim;
-			selectedRim = default(int);
-			selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
+			int selectedRim = PlayerPrefs.GetInt(CarName + "SelectedRim");
 			int rim = 0;
-			while ((rim < ((System.Array)Rims).Length))
+			while (rim < Rims.Length)
 			{
 				Rims[rim].SetActive(false);
 				rim = (rim + 1);
@@ -621,7 +607,7 @@ public class CarLocked : MonoBehaviour
 		else
 		{
 			int rim = 0;
-			while ((rim < ((System.Array)Rims).Length))
+			while (rim < Rims.Length)
 			{
 				Rims[rim].SetActive(false);
 				rim = (rim + 1);
@@ -630,18 +616,16 @@ public class CarLocked : MonoBehaviour
 			Rims[0].SetActive(true);
 		}
 		int rimMenu = 0;
-		while ((rimMenu < ((System.Array)RimsBuyMenu).Length))
+		while (rimMenu < RimsBuyMenu.Length)
 		{
 			RimsBuyMenu[rimMenu].SetActive(false);
 			rimMenu = (rimMenu + 1);
 		}
 		if (PlayerPrefs.HasKey(CarName + "SelectedTire"))
 		{
-			int selectedTire;
-			selectedTire = default(int);
-			selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
+			int selectedTire = PlayerPrefs.GetInt(CarName + "SelectedTire");
 			int tire = 0;
-			while ((tire < ((System.Array)Tires).Length))
+			while (tire < Tires.Length)
 			{
 				Tires[tire].SetActive(false);
 				tire = (tire + 1);
@@ -651,7 +635,7 @@ public class CarLocked : MonoBehaviour
 		else
 		{
 			int tire = 0;
-			while ((tire < ((System.Array)Tires).Length))
+			while (tire < Tires.Length)
 			{
 				Tires[tire].SetActive(false);
 				tire = (tire + 1);
@@ -659,18 +643,16 @@ public class CarLocked : MonoBehaviour
 			Tires[0].SetActive(true);
 		}
 		int tireMenu = 0;
-		while ((tireMenu < ((System.Array)TiresBuyMenu).Length))
+		while (tireMenu < TiresBuyMenu.Length)
 		{
 			TiresBuyMenu[tireMenu].SetActive(false);
 			tireMenu = (tireMenu + 1);
 		}
 		if (PlayerPrefs.HasKey(CarName + "SelectedSpoiler"))
 		{
-			int selectedSpoiler;
-			selectedSpoiler = default(int);
-			selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
+			int selectedSpoiler = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 			int spoiler = 0;
-			while ((spoiler < ((System.Array)Spoilers).Length))
+			while (spoiler < Spoilers.Length)
 			{
 				Spoilers[spoiler].SetActive(false);
 				spoiler = (spoiler + 1);
@@ -681,14 +663,14 @@ public class CarLocked : MonoBehaviour
 		{
 			// With no saved spoiler, none is shown; spoilers have no stock default.
 			int spoiler = 0;
-			while ((spoiler < ((System.Array)Spoilers).Length))
+			while (spoiler < Spoilers.Length)
 			{
 				Spoilers[spoiler].SetActive(false);
 				spoiler = (spoiler + 1);
 			}
 		}
 		int spoilerMenu = 0;
-		while ((spoilerMenu < ((System.Array)SpoilersBuyMenu).Length))
+		while (spoilerMenu < SpoilersBuyMenu.Length)
 		{
 			SpoilersBuyMenu[spoilerMenu].SetActive(false);
 			spoilerMenu = (spoilerMenu + 1);

@@ -20,7 +20,7 @@ public class CheckMute : MonoBehaviour
 			}
 		}
 		// Gameplay sources skip the saved volume; others read it, storing 1 when none exists yet.
-		if (!(isGameplay))
+		if (!isGameplay)
 		{
 			if (PlayerPrefs.HasKey("Vol"))
 			{

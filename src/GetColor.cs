@@ -28,7 +28,7 @@ public class GetColor : MonoBehaviour
 	/// </summary>
 	public void OnEnable()
 	{
-		if (!(isAI))
+		if (!isAI)
 		{
 			// Every key is the car name plus a suffix, so each car keeps its own saved parts.
 			if (PlayerPrefs.HasKey(CarName + "_Color"))

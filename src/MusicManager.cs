@@ -9,8 +9,7 @@ public class MusicManager : MonoBehaviour
 	// Use this for initialization
 	public virtual void Awake ()
 	{	
-		// -1 is SleepTimeout.NeverSleep, so the screen stays awake.
-		Screen.sleepTimeout = -1; 
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// The saved Mute flag decides the start state; on first run 0 is written so the key
 		// exists.
 		if (PlayerPrefs.HasKey("Mute"))

@@ -55,10 +55,9 @@ public class WheelSkidmarks : MonoBehaviour
 	
 	public virtual void FixedUpdate ()
 	{		
-		if ((bool)skidmarks)
+		if (skidmarks)
 		{
 			WheelHit hit;
-			hit = default(WheelHit);
 			this.wheel_col.GetGroundHit(out hit);
 			var slipValue = Mathf.Abs(hit.sidewaysSlip);
 			if (slipValue > this.startSlipValue)
