@@ -349,7 +349,7 @@ public class CarLocked : MonoBehaviour
 		BodyKits[ind].SetActive(true);
 		if (PlayerPrefs.HasKey(CarName + "Kit" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(CarName + "Kit" + ind.ToString()) == "Locked"))
+			if (PlayerPrefs.GetString(CarName + "Kit" + ind.ToString()) == "Locked")
 			{
 				KitBuyMenu[ind].SetActive(true);
 			}
@@ -410,7 +410,7 @@ public class CarLocked : MonoBehaviour
 		Rims[ind].SetActive(true);
 		if (PlayerPrefs.HasKey(CarName + "Rim" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(CarName + "Rim" + ind.ToString()) == "Locked"))
+			if (PlayerPrefs.GetString(CarName + "Rim" + ind.ToString()) == "Locked")
 			{
 				RimsBuyMenu[ind].SetActive(true);
 			}
@@ -467,7 +467,7 @@ public class CarLocked : MonoBehaviour
 		Tires[ind].SetActive(true);
 		if (PlayerPrefs.HasKey(CarName + "Tire" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(CarName + "Tire" + ind.ToString()) == "Locked"))
+			if (PlayerPrefs.GetString(CarName + "Tire" + ind.ToString()) == "Locked")
 			{
 				TiresBuyMenu[ind].SetActive(true);
 			}
@@ -524,7 +524,7 @@ public class CarLocked : MonoBehaviour
 		Spoilers[ind].SetActive(true);
 		if (PlayerPrefs.HasKey(CarName + "Spoiler" + ind.ToString()))
 		{
-			if ((PlayerPrefs.GetString(CarName + "Spoiler" + ind.ToString()) == "Locked"))
+			if (PlayerPrefs.GetString(CarName + "Spoiler" + ind.ToString()) == "Locked")
 			{
 				SpoilersBuyMenu[ind].SetActive(true);
 			}
